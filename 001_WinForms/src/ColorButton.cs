@@ -116,7 +116,7 @@ public class ColorButton : UserControl {
             if (this.button_color_brush != null) {
                 this.button_color_brush.Dispose();
             }
-            this.button_color_brush = new SolidBrush(this.button_color);
+            this.button_color_brush = new SolidBrush(this.ButtonColor);
             this.Invalidate();
         }
     }

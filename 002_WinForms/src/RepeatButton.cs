@@ -27,17 +27,18 @@ namespace WinForms
 			// The first tick waits InitialDelay; every later tick uses RepeatDelay.
 			timer.Interval	= repeat_delay;
 			if (down) {
-				once = true;
+				once = false;
 				PerformClick();
+				once = true;
 			}
 		}
 
 		protected override void OnClick(EventArgs e)
 		{
-			// After repeats have fired, the ordinary click raised on release (down already false)
-			// is skipped, so letting go adds no extra step; a press released before the first tick
-			// still clicks once.
-			if (!once || down)
+			// After repeats have fired, the ordinary click raised on release is skipped (once is
+			// cleared only while the timer clicks), so letting go adds no extra step; a press
+			// released before the first tick still clicks once.
+			if (!once)
 				base.OnClick(e);
 		}
 
