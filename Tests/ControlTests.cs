@@ -73,6 +73,8 @@ public class ControlTests {
         int held = clicks;
         button.Send(0x0202);
         Assert.Equal(held, clicks);
+        button.PerformClick();
+        Assert.Equal(held + 1, clicks);
     }
 
     [Fact]

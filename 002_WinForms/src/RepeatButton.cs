@@ -36,8 +36,8 @@ namespace WinForms
 		protected override void OnClick(EventArgs e)
 		{
 			// After repeats have fired, the ordinary click raised on release is skipped (once is
-			// cleared only while the timer clicks), so letting go adds no extra step; a press
-			// released before the first tick still clicks once.
+			// cleared while the timer clicks and again by MouseUp), so letting go adds no extra
+			// step; a press released before the first tick still clicks once.
 			if (!once)
 				base.OnClick(e);
 		}
@@ -55,6 +55,15 @@ namespace WinForms
 		{
 			timer.Enabled = false;
 			down= false;
+			// Raised after the release click, so later keyboard or code clicks go through.
+			once = false;
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+				timer.Dispose();
+			base.Dispose(disposing);
 		}
 
 		[
